@@ -61,6 +61,7 @@ public class GameManager : MonoBehaviour
 				instance = this;
 				noMoreMoves = false;
 				UI_EndTurnIconOn = false;
+				MainframeInPlay = false;
 
 				Rounds = 1;
 

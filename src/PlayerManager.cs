@@ -362,6 +362,8 @@ public class PlayerManager : MonoBehaviour
 				}
 
 				CurrentPlayer = activePlayer.ToString ();
+				// The next player's moves start from the tile under that player's piece.
+				GetCurrentTile ();
 				GameManager.noMoreMoves = false;
 				// Every player's AP is refilled on each turn change, not just the next player's.
 				GameManager.instance.ResetAP ();
@@ -440,14 +442,13 @@ public class PlayerManager : MonoBehaviour
 						p3Pips.SetActive (true);
 						p4Pips.SetActive (false);
 						if (GameManager.P3_AP == 3) {
-								// Players 3 and 4 reuse player 2's pip sprites.
-								p3Pips.GetComponent<SpriteRenderer> ().sprite = p2Pips3;
+								p3Pips.GetComponent<SpriteRenderer> ().sprite = p3Pips3;
 						} else if (GameManager.P3_AP == 2) {
-								p3Pips.GetComponent<SpriteRenderer> ().sprite = p2Pips2;
+								p3Pips.GetComponent<SpriteRenderer> ().sprite = p3Pips2;
 						} else if (GameManager.P3_AP == 1) {
-								p3Pips.GetComponent<SpriteRenderer> ().sprite = p2Pips1;
+								p3Pips.GetComponent<SpriteRenderer> ().sprite = p3Pips1;
 						} else if (GameManager.P3_AP == 0) {
-								p3Pips.GetComponent<SpriteRenderer> ().sprite = p2Pips0;
+								p3Pips.GetComponent<SpriteRenderer> ().sprite = p3Pips0;
 						}
 
 				} else if (activePlayer == 4) {
@@ -456,13 +457,13 @@ public class PlayerManager : MonoBehaviour
 						p3Pips.SetActive (false);
 						p4Pips.SetActive (true);
 						if (GameManager.P4_AP == 3) {
-								p4Pips.GetComponent<SpriteRenderer> ().sprite = p2Pips3;
+								p4Pips.GetComponent<SpriteRenderer> ().sprite = p4Pips3;
 						} else if (GameManager.P4_AP == 2) {
-								p4Pips.GetComponent<SpriteRenderer> ().sprite = p2Pips2;
+								p4Pips.GetComponent<SpriteRenderer> ().sprite = p4Pips2;
 						} else if (GameManager.P4_AP == 1) {
-								p4Pips.GetComponent<SpriteRenderer> ().sprite = p2Pips1;
+								p4Pips.GetComponent<SpriteRenderer> ().sprite = p4Pips1;
 						} else if (GameManager.P4_AP == 0) {
-								p4Pips.GetComponent<SpriteRenderer> ().sprite = p2Pips0;
+								p4Pips.GetComponent<SpriteRenderer> ().sprite = p4Pips0;
 						}
 
 				}

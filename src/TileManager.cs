@@ -218,7 +218,7 @@ public class TileManager : MonoBehaviour
 		tilePrevious.NeighborDirections.Add (previousToNowDirection);
 		
 		//Check for adding doors
-		for (int i = 1; i < neighborDirections.Count; i++)
+		for (int i = 0; i < neighborDirections.Count; i++)
 		{
 			// tile.Doors picks which probability applies, so each door that is added makes the
 			// next roll use the next-higher setting. Doors outside 1 to 3 add nothing.
@@ -312,9 +312,7 @@ public class TileManager : MonoBehaviour
 		
 		//Main & Terminal
 		bool MainframeMade = true;
-		// MainframeMade is always true here, so MainframeInPlay is set and the mainframe roll runs
-		// for every tile.
-		GameManager.MainframeInPlay = MainframeMade;
+		// MainframeMade is always true here, so the mainframe roll runs for every tile.
 
 		if (MainframeMade)
 		{
