@@ -46,19 +46,18 @@ public static class Program {
 	/// and the name of a shown menu button presses it.
 	/// </summary>
 	public static void Give (string line) {
-		string[] words = line.Trim ().Split (' ');
+		line = line.Trim ();
+		string[] words = line.Split (' ');
 		int x, y;
+		DebugMaster debug = GameObject.FindObjectOfType<DebugMaster> ();
 		if (words.Length == 3 && words [0] == "click" && int.TryParse (words [1], out x) && int.TryParse (words [2], out y)) {
 			Input.Click (x, y);
-			return;
-		}
-		DebugMaster debug = GameObject.FindObjectOfType<DebugMaster> ();
-		if (line.Trim () == "debug" && debug != null) {
+		} else if (line == "debug" && debug != null) {
 			debug.DebugOn = !debug.DebugOn;
 			Console.WriteLine ("DebugOn " + debug.DebugOn);
-			return;
+		} else {
+			Input.Give (line);
 		}
-		Input.Give (line.Trim ());
 	}
 
 	static void BuildMenu () {

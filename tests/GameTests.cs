@@ -109,7 +109,7 @@ public class GameTests {
 		Tile built = TileManager.Tiles.Last ();
 		Assert.Equal (new Vector2 (0, 2), built.TileCoords);
 		Assert.Equal (new[] { TileDirection.Down }, built.NeighborDirections);
-		Assert.Contains (TileDirection.Up, TileManager.Tiles [3].NeighborDirections);
+		Assert.Contains (TileDirection.Up, TileManager.Tiles.Find (t => t.TileCoords == new Vector2 (0, 1)).NeighborDirections);
 		Assert.Equal (4, built.Doors);
 		Assert.Contains ("+ Tile - (0.0, 2.0) (0.0, 2.0, 0.0) tilespriteTerminal", shown);
 		Assert.Contains ("+ Door(Clone) (-0.5, 2.0, 0.0) door\n+ Door(Clone) (0.0, 2.5, 0.0) door\n+ Door(Clone) (0.5, 2.0, 0.0) door", shown);

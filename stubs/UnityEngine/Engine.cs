@@ -17,10 +17,10 @@ namespace UnityEngine {
 		/// </summary>
 		public static List<Action> scenes = new List<Action> ();
 		public static List<GameObject> objects = new List<GameObject> ();
-		public static float time;
 		public static bool quit;
 		internal static int levelToLoad = -1;
 
+		static float time;
 		static HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour> ();
 		static List<Routine> routines = new List<Routine> ();
 		static Dictionary<GameObject, string> shown = new Dictionary<GameObject, string> ();
