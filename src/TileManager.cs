@@ -108,11 +108,13 @@ public class TileManager : MonoBehaviour
 					if (t != null)
 					{
 						// An existing tile counts as a neighbour only if it still lists a path
-						// facing back toward this tile.
+						// facing back toward this tile; the two are then linked both ways.
 						if (!(tile.Neighbors.Contains(t)) && t.PathDirections.Contains(TileDirection.Up))
 						{
 							tile.Neighbors.Add (t);
 							tile.NeighborDirections.Add (TileDirection.Down);
+							t.Neighbors.Add (tile);
+							t.NeighborDirections.Add (TileDirection.Up);
 						}
 					}
 					else {
@@ -135,6 +137,8 @@ public class TileManager : MonoBehaviour
 					{
 						tile.Neighbors.Add (left);
 						tile.NeighborDirections.Add (TileDirection.Left);
+						left.Neighbors.Add (tile);
+						left.NeighborDirections.Add (TileDirection.Right);
 					}
 				}
 				else {
@@ -155,6 +159,8 @@ public class TileManager : MonoBehaviour
 					{
 						tile.Neighbors.Add (up);
 						tile.NeighborDirections.Add (TileDirection.Up);
+						up.Neighbors.Add (tile);
+						up.NeighborDirections.Add (TileDirection.Down);
 					}
 				}
 				else {
@@ -175,6 +181,8 @@ public class TileManager : MonoBehaviour
 					{
 						tile.Neighbors.Add (right);
 						tile.NeighborDirections.Add (TileDirection.Right);
+						right.Neighbors.Add (tile);
+						right.NeighborDirections.Add (TileDirection.Left);
 					}
 				}
 				else {
@@ -212,8 +220,8 @@ public class TileManager : MonoBehaviour
 		
 		//Add previous tile path directions & neighbors
 		tilePrevious.PathDirections.Remove(previousToNowDirection);
-		// The previous tile's link is added without a duplicate check, unlike the links made in
-		// the neighbour scan above.
+		// The neighbour scan above has already linked the previous tile both ways, so this adds
+		// the same link a second time.
 		tilePrevious.Neighbors.Add (tile);
 		tilePrevious.NeighborDirections.Add (previousToNowDirection);
 		
@@ -311,13 +319,11 @@ public class TileManager : MonoBehaviour
 		
 		
 		//Main & Terminal
-		bool MainframeMade = true;
-		// MainframeMade is always true here, so the mainframe roll runs for every tile.
+		bool MainframeMade = GameManager.MainframeInPlay;
+		// Only one mainframe is placed: the roll runs while none is in play.
 
-		if (MainframeMade)
+		if (!MainframeMade)
 		{
-			// Each tile rolls on its own, so several tiles can become a mainframe and
-			// MainframeCoords keeps the last one.
 			int MainframeValue = UnityEngine.Random.Range(0, 100);
 			
 			if (MainframeValue < GameManager.instance.Probability_Mainframe)

@@ -127,6 +127,12 @@ public class GameTests {
 		shown = Play ("s", "d");
 		Assert.Matches (@"\+ Tile - \(1.0, 2.0\) \(1.0, 2.0, 0.0\) tilespriteCarpet[1-5]\n\+ Wall\(Clone\) \(1.0, 2.5, 0.0\) wall\n\+ Wall\(Clone\) \(1.5, 2.0, 0.0\) wall\n", shown);
 		Assert.Equal (new[] { TileDirection.Down, TileDirection.Left }, TileManager.Tiles.Last ().NeighborDirections);
+
+		// (1, 1) faced (1, 2) when it was built from (0, 2): guard 4 steps in, nothing is rebuilt.
+		Play ("enter", "enter", "enter");
+		shown = Play ("w");
+		Assert.Contains ("+ Guard 4 (1.0, 2.0, 0.0) guard", shown);
+		Assert.DoesNotContain ("Tile -", shown);
 	}
 
 	[Fact]
@@ -195,7 +201,8 @@ public class GameTests {
 		Assert.Equal (10, GameManager.instance.Probability_Mainframe);
 
 		GameManager.instance.Probability_Mainframe = 100;
-		Play ("s", "s", "d", "d", "a", "enter", "enter", "enter");
+		// (2, 0) becomes the mainframe; (-2, 1), built by guard 2 in the same round, does not.
+		Play ("s", "s", "d", "d", "a", "enter", "a", "enter", "enter");
 		Assert.DoesNotContain ("Winner", Play ("enter"));
 		Assert.Equal (0, GameManager.instance.Probability_Mainframe);
 
