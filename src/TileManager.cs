@@ -97,24 +97,24 @@ public class TileManager : MonoBehaviour
 				// entry in neighborDirections.
 				if (tile.TileCoords.y != 0)
 				{
-					Tile t = null;
+					Tile down = null;
 					foreach (Tile tt in Tiles)
 					{
 						// The scan keeps the last match, so if two tiles share a coordinate the
 						// one added later wins.
 						if (tt.TileCoords == tileCoord + vectors[0])
-							t = tt;
+							down = tt;
 					}
-					if (t != null)
+					if (down != null)
 					{
 						// An existing tile counts as a neighbour only if it still lists a path
 						// facing back toward this tile; the two are then linked both ways.
-						if (!(tile.Neighbors.Contains(t)) && t.PathDirections.Contains(TileDirection.Up))
+						if (!(tile.Neighbors.Contains(down)) && down.PathDirections.Contains(TileDirection.Up))
 						{
-							tile.Neighbors.Add (t);
+							tile.Neighbors.Add (down);
 							tile.NeighborDirections.Add (TileDirection.Down);
-							t.Neighbors.Add (tile);
-							t.NeighborDirections.Add (TileDirection.Up);
+							down.Neighbors.Add (tile);
+							down.NeighborDirections.Add (TileDirection.Up);
 						}
 					}
 					else {
