@@ -319,10 +319,9 @@ public class TileManager : MonoBehaviour
 		
 		
 		//Main & Terminal
-		bool MainframeMade = GameManager.MainframeInPlay;
 		// Only one mainframe is placed: the roll runs while none is in play.
 
-		if (!MainframeMade)
+		if (!GameManager.MainframeInPlay)
 		{
 			int MainframeValue = UnityEngine.Random.Range(0, 100);
 			
